@@ -8,7 +8,6 @@ using UnityEngine.SocialPlatforms;
 using System.Diagnostics;
 using System.Threading;
 using System.Globalization;
-using Facebook.Unity;
 
 public class UI : SingletonManager<UI>
 {
@@ -425,6 +424,7 @@ public class UI : SingletonManager<UI>
 
     private static void ShowRateUs()
     {
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 
     public void updateDataSpirit()

@@ -63,4 +63,25 @@ namespace Game
                 online += (int)(tick - time);
         }
     }
+
+    [Serializable]
+    public class GameAdsDay : alranix.AnalyticsSerializable
+    {
+        public string date;
+        public ulong time;
+        public int interstitial_ok, interstitial_opened, interstitial_fail;
+        public int rewardvideo_ok, rewardvideo_opened, rewardvideo_fail, rewardvideo_rewarded;
+        public int banner_ok, banner_fail;
+
+        public GameAdsDay()
+            : base(SerializableName.GameAdsDay)
+        {
+        }
+
+        public override string Index
+        {
+            get { return date = alranix.AnalyticsSystem.dateTimeNow.ToString("yyyyMMdd"); }
+            set { date = value; }
+        }
+    }
 }

@@ -1,0 +1,4 @@
+public class AnalyticsUtil : alranix.SingletonDynamicManager<AnalyticsUtil>
+{
+    public alranix.AnalyticsLocal local = new alranix.AnalyticsLocal();
+}

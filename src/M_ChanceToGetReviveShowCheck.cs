@@ -1,0 +1,4 @@
+public static class M_ChanceToGetReviveShowCheck
+{
+    public const string strLoginSeeAdGetReward = "LoginSeeAdGetReward";
+}

@@ -1,0 +1,4 @@
+public class UI_Callback
+{
+    public delegate void Click();
+}

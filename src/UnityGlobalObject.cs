@@ -1,0 +1,6 @@
+public class UnityGlobalObject<T> where T : new()
+{
+    static T _instance = new T();
+
+    public static T GetInstance() => _instance;
+}
