@@ -23,7 +23,7 @@ public class TextLoader : BaseLoader
 
                 Array.Copy(data, 2, temp, 0, temp.Length);
 
-                _data = System.Text.Encoding.Unicode.GetString(temp);
+                _data = System.Text.Encoding.BigEndianUnicode.GetString(temp);
             }
             else if (data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF)
             {
