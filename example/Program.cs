@@ -44,16 +44,9 @@ public static class Program
         }
         else if (words[0] == "screen")
         {
-            foreach (GameObject go in Host.Objects.Where(go => go.activeInHierarchy))
+            foreach (GameObject go in Host.Objects.Where(go => go.transform.parent == null))
             {
-                Text text = go.GetComponent<Text>();
-                Image image = go.GetComponent<Image>();
-                int depth = 0;
-                for (Transform t = go.transform; t != null; t = t.parent)
-                {
-                    depth++;
-                }
-                Console.WriteLine(new string(' ', 2 * depth) + go.name + (text ? " \"" + text.text + "\"" : "") + (image && image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("F2") : ""));
+                Print(go.transform, 1);
             }
         }
         else
@@ -62,8 +55,23 @@ public static class Program
             Type type = typeof(UI).Assembly.GetType(names[0]);
             Component target = Host.Objects.Select(go => go.GetComponent(type)).First(c => c != null);
             MethodInfo method = type.GetMethod(names[1]);
-            object[] args = method.GetParameters().Select((p, i) => i + 1 < words.Length ? Convert.ChangeType(words[i + 1], p.ParameterType) : p.DefaultValue).ToArray();
+            object[] args = method.GetParameters().Select((p, i) => i + 1 < words.Length ? Convert.ChangeType(words[i + 1], p.ParameterType) : p.HasDefaultValue ? p.DefaultValue : null).ToArray();
             method.Invoke(target, args);
+        }
+    }
+
+    static void Print(Transform t, int depth)
+    {
+        if (!t.gameObject.activeSelf)
+        {
+            return;
+        }
+        Text text = t.GetComponent<Text>();
+        Image image = t.GetComponent<Image>();
+        Console.WriteLine(new string(' ', 2 * depth) + t.name + (text ? " \"" + text.text + "\"" : "") + (image && image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("F2") : ""));
+        for (int i = 0; i < t.childCount; i++)
+        {
+            Print(t.GetChild(i), depth + 1);
         }
     }
 }

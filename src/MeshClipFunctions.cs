@@ -180,14 +180,14 @@ internal class M_Plane
             _collideInfos.Add(_r1, colidePos1);
             _contactInfo.Ks.Add(_r1, K);
         }
-        if (_b2.getColide(Y, out colidePos2, out K) && !Approximately(colidePos1, colidePos2))
+        if (_b2.getColide(Y, out colidePos2, out K) && !(_collideInfos.ContainsKey(_r1) && Approximately(colidePos1, colidePos2)))
         {
             _collideInfos.Add(_r2, colidePos2);
             _contactInfo.Ks.Add(_r2, K);
         }
         if (_b3.getColide(Y, out colidePos3, out K) && _contactInfo._collideInfos.Count < 2
-            && !Approximately(colidePos3, colidePos2)
-            && !Approximately(colidePos3, colidePos1))
+            && !(_collideInfos.ContainsKey(_r2) && Approximately(colidePos3, colidePos2))
+            && !(_collideInfos.ContainsKey(_r1) && Approximately(colidePos3, colidePos1)))
         {
             _contactInfo.Ks.Add(_r3, K);
             _collideInfos.Add(_r3, colidePos3);
