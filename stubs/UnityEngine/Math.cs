@@ -22,7 +22,6 @@ namespace UnityEngine
         public float y;
         public float z;
 
-        public static readonly Vector3 zero = new Vector3(0, 0, 0);
         public static readonly Vector3 one = new Vector3(1, 1, 1);
 
         public Vector3(float x, float y, float z)
@@ -124,21 +123,6 @@ namespace UnityEngine
             this.w = w;
         }
 
-        /// <summary>
-        /// Rotates z degrees about z, then x about x, then y about y.
-        /// </summary>
-        public static Quaternion Euler(float x, float y, float z)
-        {
-            return AngleAxis(y, new Vector3(0, 1, 0)) * AngleAxis(x, new Vector3(1, 0, 0)) * AngleAxis(z, new Vector3(0, 0, 1));
-        }
-
-        public static Quaternion AngleAxis(float angle, Vector3 axis)
-        {
-            float half = angle * Mathf.Deg2Rad / 2;
-            Vector3 v = axis * ((float)Math.Sin(half) / Mathf.Sqrt(axis.sqrMagnitude));
-            return new Quaternion(v.x, v.y, v.z, (float)Math.Cos(half));
-        }
-
         public static Quaternion Inverse(Quaternion q)
         {
             float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
@@ -196,7 +180,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float Epsilon = float.Epsilon;
-        public const float Deg2Rad = (float)(Math.PI / 180);
 
         public static float Abs(float f)
         {

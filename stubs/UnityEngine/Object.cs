@@ -146,11 +146,6 @@ namespace UnityEngine
             }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf
         {
             get { return active; }
@@ -264,7 +259,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value); }
         }
 
         public int childCount

@@ -199,16 +199,12 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A web request: it logs its URL and sends nothing, so it is done at once with no text.
+    /// A web request: it logs its URL and sends nothing, so it is done at once.
     /// </summary>
     public class WWW : IEnumerator, IDisposable
     {
-        public string url;
-        public string text = string.Empty;
-
         public WWW(string url)
         {
-            this.url = url;
             Debug.Log("[Host] WWW " + url);
         }
 
