@@ -35,5 +35,6 @@ public class Base : SingletonManager<Base>
         PlayerPrefs.SetInt("FailCount", 0);
         mc.stat = mc.userstat.PLAYING;
         FindObjectOfType<PlayerInfoCollecte>().setStart(DateTimeOffset.Now, currentLevel);
+        UI.Instance.updateDataCurrency();
     }
 }

@@ -9,5 +9,8 @@ public abstract class BaseLoader
 
     protected abstract bool loadData(byte[] data);
 
-    public bool load(byte[] data) => loadData(data);
+    public bool load(byte[] data)
+    {
+        return loadData(data);
+    }
 }

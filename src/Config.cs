@@ -12,5 +12,8 @@ public class ConfigVariables
 {
     Dictionary<string, string> table = ResourceTable.Map("variables");
 
-    public int getInt(string key, string def) => int.Parse(table.TryGetValue(key, out string value) ? value : def);
+    public int getInt(string key, string def)
+    {
+        return int.Parse(table.TryGetValue(key, out string value) ? value : def);
+    }
 }

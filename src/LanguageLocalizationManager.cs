@@ -5,5 +5,8 @@ public class LanguageLocalizationManager
 {
     Dictionary<string, string> table = ResourceTable.Map("language");
 
-    public string GetString(string key) => table[key];
+    public string GetString(string key)
+    {
+        return table[key];
+    }
 }

@@ -11,7 +11,10 @@ public class CMPAdmobManager : MonoBehaviour
     public event EventHandler<EventArgs> OnInterstitialAdLoaded, OnInterstitialAdFailed, OnInterstitialAdOpened, OnInterstitialAdClosed;
     public event EventHandler<EventArgs> OnRewardBasedVideoAdLoaded, OnRewardBasedVideoAdFailed, OnRewardBasedVideoAdOpened, OnRewardBasedVideoAdClosed, OnRewardBasedVideoAdRewarded;
 
-    public static CMPAdmobManager Instance => NewAndInitialize();
+    public static CMPAdmobManager Instance
+    {
+        get { return NewAndInitialize(); }
+    }
 
     public static CMPAdmobManager NewAndInitialize()
     {
@@ -20,7 +23,10 @@ public class CMPAdmobManager : MonoBehaviour
         return _instance;
     }
 
-    void Raise(EventHandler<EventArgs> e) => e?.Invoke(this, EventArgs.Empty);
+    void Raise(EventHandler<EventArgs> e)
+    {
+        e?.Invoke(this, EventArgs.Empty);
+    }
 
     public void RequestInterstitialAd(bool test)
     {
@@ -34,9 +40,15 @@ public class CMPAdmobManager : MonoBehaviour
         Raise(OnRewardBasedVideoAdLoaded);
     }
 
-    public bool IsInterstitialReady() => interstitialLoaded;
+    public bool IsInterstitialReady()
+    {
+        return interstitialLoaded;
+    }
 
-    public bool IsRewardedVideoReady() => videoLoaded;
+    public bool IsRewardedVideoReady()
+    {
+        return videoLoaded;
+    }
 
     public void ShowInterstitialAd()
     {
@@ -63,5 +75,8 @@ public class CMPGDPRUtils : MonoBehaviour
 {
     public bool agreed;
 
-    public bool checkIfGDPRAgreedAdStayInformed() => agreed;
+    public bool checkIfGDPRAgreedAdStayInformed()
+    {
+        return agreed;
+    }
 }

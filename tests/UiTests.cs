@@ -46,6 +46,7 @@ public class UiTests : SceneTest
         Assert.Equal(mc.userstat.PLAYING, mc.stat);
         Assert.Equal(0, PlayerPrefs.GetInt("FailCount"));
         Assert.NotNull(PlayerInfoCollecte.info);
+        Assert.Equal(("0", "3"), (TextOf(ui.spiritCount), TextOf(ui.ReviveCount)));
     }
 
     [Fact]

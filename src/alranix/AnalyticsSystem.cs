@@ -4,9 +4,15 @@ namespace alranix
 {
     public static class AnalyticsSystem
     {
-        public static DateTime dateTimeNow => DateTime.Now;
+        public static DateTime dateTimeNow
+        {
+            get { return DateTime.Now; }
+        }
 
         // Seconds since 1970 UTC.
-        public static ulong timeStamp => (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+        public static ulong timeStamp
+        {
+            get { return (ulong)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
+        }
     }
 }

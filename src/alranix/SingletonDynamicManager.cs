@@ -20,6 +20,9 @@ namespace alranix
             }
         }
 
-        protected virtual bool OnInitialize() => true;
+        protected virtual bool OnInitialize()
+        {
+            return true;
+        }
     }
 }
