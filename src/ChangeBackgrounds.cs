@@ -38,6 +38,9 @@ public class ChangeBackgrounds:MonoBehaviour {
       }
       else {
          switch (tmpIndex) {
+         case 0:
+            this.background0.SetActive(true);
+            break;
          case 1:
             this.background1.SetActive(true);
             break;
@@ -64,6 +67,9 @@ public class ChangeBackgrounds:MonoBehaviour {
             break;
          case 9:
             this.background9.SetActive(true);
+            break;
+         case 10:
+            this.background10.SetActive(true);
             break;
          }
       }

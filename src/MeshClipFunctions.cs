@@ -227,7 +227,7 @@ public class MeshClipFunctions : MonoBehaviour
 
     private bool FloatEqual(float x, float y)
     {
-        return x - y <= Mathf.Epsilon;
+        return Mathf.Abs(x - y) <= Mathf.Epsilon;
     }
 
     private bool FloatLesser(float x, float y)
@@ -678,7 +678,7 @@ public class MeshClipFunctions : MonoBehaviour
     {
         private bool FloatEqual(float x, float y)
         {
-            return x - y <= Mathf.Epsilon;
+            return Mathf.Abs(x - y) <= Mathf.Epsilon;
         }
 
         public override bool Equals(Vector3 x, Vector3 y)

@@ -102,7 +102,7 @@ public class PlayerInfo
         // Dots are removed from the version, e.g. 1.2.3 becomes 123.
         version = version.Replace(".", string.Empty);
         // dTime is sent as total seconds, e.g. 90.5.
-        string sendData = "&Dtime=" + dTime.TotalSeconds + "&level=" + level + "&Result=" + bResult + "&name=" + Base.currentName + "&force=" + Base.forceCount + "&adcount=" + Base.showADCount + "&DeviceName=" + DeviceName + "&DeviceType=" + DeviceType + "&deviceModel=" + deviceModel + "&version=" + version + "&reviveCount=" + n_reviveCount.ToString() + "&reviveMoneyCount=" + n_reviveMoneyCount.ToString() + "&tili_count=" + n_tili_count.ToString() + "&localTime=" + localTime;
+        string sendData = "&Dtime=" + dTime.TotalSeconds + "&level=" + level + "&Result=" + bResult + "&name=" + Uri.EscapeDataString(Base.currentName ?? string.Empty) + "&force=" + Base.forceCount + "&adcount=" + Base.showADCount + "&DeviceName=" + Uri.EscapeDataString(DeviceName) + "&DeviceType=" + DeviceType + "&deviceModel=" + Uri.EscapeDataString(deviceModel) + "&version=" + version + "&reviveCount=" + n_reviveCount.ToString() + "&reviveMoneyCount=" + n_reviveMoneyCount.ToString() + "&tili_count=" + n_tili_count.ToString() + "&localTime=" + Uri.EscapeDataString(localTime);
         // 构造url 请求发送地址
         string url = "http://stats.example/XiaoQiuInfoSave3.asp?id=" + DeviceID;
         //按是否同意用户隐私政策区分发送

@@ -341,7 +341,7 @@ public class UI : SingletonManager<UI>
 		if (!lastdie.Equals("null")) {
 			var v1 = toDataTime(lastdie);
 
-			if ((DateTime.Now - v1).Seconds < 3)
+			if ((DateTime.Now - v1).TotalSeconds < 3)
 			{
 				isB = true;
 			}

@@ -165,6 +165,7 @@ public class MiscTests : SceneTest
         Assert.True(alranix.TContainsField<Game.SerializableName>.ContainsByValue("game_level"));
         Assert.False(alranix.TContainsField<Game.SerializableName>.ContainsByValue("GameLevel"));
         Assert.False(alranix.TContainsField<Base>.ContainsByValue(Base.currentLevel.ToString()));
+        Assert.True(alranix.TContainsField<Game.GameLevel>.ContainsByValue("game_level"));
     }
 
     [Fact]

@@ -17,9 +17,11 @@ public class RecordTests : SceneTest
     }
 
     [Fact]
-    public void APlayReportCountsPlayTimeWithoutPauses()
+    public void APlayReportCountsPlayTimeWithoutPausesAndEscapesTheName()
     {
+        Base.currentName = "a b&c";
         Play();
+        Assert.Contains("&name=a%20b%26c&", Log);
         Assert.Contains("[Host] WWW http://stats.example/XiaoQiuInfoSave3.asp?id=", Log);
         Assert.Contains("&Dtime=20&level=7&Result=True&", Log);
         Assert.Contains("&reviveCount=1&reviveMoneyCount=2&tili_count=3&", Log);

@@ -55,10 +55,12 @@ public class ThemeTests : SceneTest
     }
 
     [Fact]
-    public void BackgroundsWrapAbove10AndABossShowsBackground0()
+    public void BackgroundsFollowTheLevelTypeAndABossShowsBackground0()
     {
         Shown(0, 5);
         Assert.Equal(new[] { 3 }, Shown(0, 13));
+        Assert.Equal(new[] { 10 }, Shown(0, 10));
+        Assert.Equal(new[] { 0 }, Shown(0, 20));
         Assert.Equal(new[] { 0 }, Shown(1, 5));
     }
 }

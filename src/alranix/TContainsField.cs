@@ -34,8 +34,8 @@ namespace alranix
             {
                 if (infoField.FieldType.Equals(typeof(string)))
                 {
-                    // The 0 argument is ignored when the field is static.
-                    if (Convert.ToString(infoField.GetValue(0)) == value)
+                    // An instance field is read from a new T made by its parameterless constructor.
+                    if (Convert.ToString(infoField.GetValue(infoField.IsStatic ? null : Activator.CreateInstance(typeof(T)))) == value)
                     {
                         return true;
                     }
