@@ -202,8 +202,8 @@ public class UI : SingletonManager<UI>
 
     void Awake()
     {
-        _textLoadingAds = ADBox.transform.Find("revive2").transform.Find("ADLOAD").transform.gameObject.GetComponent<Text>();
-        _imageLoadingAds = ADBox.transform.Find("revive2").transform.Find("CIRCLE").transform.gameObject.GetComponent<Image>();
+        _textLoadingAds = ADBox.transform.Find("revive2").Find("ADLOAD").GetComponent<Text>();
+        _imageLoadingAds = ADBox.transform.Find("revive2").Find("CIRCLE").GetComponent<Image>();
 
         CMPAdmobManager.Instance.OnBannerAdLoaded += this.onHandleBannerAdLoaded;
         CMPAdmobManager.Instance.OnBannerAdFailed += this.onHandleBannerAdFailed;
@@ -228,7 +228,7 @@ public class UI : SingletonManager<UI>
 
     void Start()
     {
-        bool soundsOn = !PlayerPrefs.HasKey("soundsOn") || PlayerPrefs.GetInt("soundsOn") == 1 ? true : false;
+        bool soundsOn = !PlayerPrefs.HasKey("soundsOn") || PlayerPrefs.GetInt("soundsOn") == 1;
         if (soundsOn)
         {
             AudioListener.volume = 1;
@@ -251,7 +251,7 @@ public class UI : SingletonManager<UI>
         _clock.Start();
         PerformanceRecoder.SetStart("UI.cs");
 
-        float _fillamout = (float)SingletonManager<mc>.Instance.currentPlayformId / ((float)(SingletonManager<Base>.Instance.platforms.Count - 1));
+        float _fillamout = (float)SingletonManager<mc>.Instance.currentPlayformId / (SingletonManager<Base>.Instance.platforms.Count - 1);
         SingletonManager<mc>.Instance.progression.fillAmount = _fillamout;
         SingletonManager<mc>.Instance.progression.color = Color.Lerp(colorStart, colorEnd, _fillamout);
 
@@ -380,7 +380,7 @@ public class UI : SingletonManager<UI>
 
     public void SoundsClicked()
     {
-        bool soundsOn = !PlayerPrefs.HasKey("soundsOn") || PlayerPrefs.GetInt("soundsOn") == 1 ? true : false;
+        bool soundsOn = !PlayerPrefs.HasKey("soundsOn") || PlayerPrefs.GetInt("soundsOn") == 1;
         soundsOn = !soundsOn;
         PlayerPrefs.SetInt("soundsOn", soundsOn ? 1 : 0);
 
@@ -403,7 +403,7 @@ public class UI : SingletonManager<UI>
 
     public void VibrateClicked()
     {
-        bool vibrateOn = !PlayerPrefs.HasKey("vibrateOn") || PlayerPrefs.GetInt("vibrateOn") == 1 ? true : false;
+        bool vibrateOn = !PlayerPrefs.HasKey("vibrateOn") || PlayerPrefs.GetInt("vibrateOn") == 1;
         vibrateOn = !vibrateOn;
         PlayerPrefs.SetInt("vibrateOn", vibrateOn ? 1 : 0);
         Base.vibrateOn = vibrateOn ? 1 : 0;
@@ -593,7 +593,7 @@ public class UI : SingletonManager<UI>
         {
             PlayerPrefs.SetInt("soundsOn", 1);
         }
-        bool soundsOn = PlayerPrefs.GetInt("soundsOn") == 1? true : false;
+        bool soundsOn = PlayerPrefs.GetInt("soundsOn") == 1;
         soundoff.SetActive(!soundsOn);
         PlayerPrefs.SetInt("soundsOn", soundsOn ? 1 : 0);
 
@@ -606,7 +606,7 @@ public class UI : SingletonManager<UI>
             AudioListener.volume = 0;
         }
 
-        bool vibrateOn = PlayerPrefs.GetInt("vibrateOn") == 1 ? true : false;
+        bool vibrateOn = PlayerPrefs.GetInt("vibrateOn") == 1;
         vibrateoff.SetActive(!vibrateOn);
         PlayerPrefs.SetInt("vibrateOn", vibrateOn ? 1 : 0);
 
@@ -818,7 +818,7 @@ public class UI : SingletonManager<UI>
 
     public void onHandleInterstitialAdFailed(object sender, System.EventArgs args)
     {
-        _textLoadingAds.text = string.Format("Maybe network failure and Ads failed.");
+        _textLoadingAds.text = "Maybe network failure and Ads failed.";
         if (!_showAds)
         {
             _showAds = false;
@@ -845,7 +845,7 @@ public class UI : SingletonManager<UI>
                 {
                     for (int i = 0; i < _layout.transform.childCount;i++)
                     {
-                        initGiftItem1 item = _layout.transform.GetChild(i).gameObject.GetComponent<initGiftItem1>();
+                        initGiftItem1 item = _layout.transform.GetChild(i).GetComponent<initGiftItem1>();
                         if(item.itemConfig!= null && item.itemConfig.money.seead > 0)
                         {
                             item.transform.Find("limitText").gameObject.SetActive(false);
@@ -908,7 +908,7 @@ public class UI : SingletonManager<UI>
 
     public void onHandleRewardBasedVideoAdFailed(object sender, System.EventArgs args)
     {
-        _textLoadingAds.text = string.Format("Maybe network failure and Ads failed.");
+        _textLoadingAds.text = "Maybe network failure and Ads failed.";
         if (!_showAds)
         {
             _showAds = false;
@@ -1191,7 +1191,7 @@ public class UI : SingletonManager<UI>
 
         SKINSSHOWTRATEEXT.GetComponent<Text>().text = now.ToString() + "/" + need.ToString();
         SKINSSHOWTEXT.GetComponent<Text>().text = text;
-        SKINSSHOWTBARIMG.GetComponent<Image>().fillAmount = (((float)now) * 1.0f / (((float)need) * 1.0f));
+        SKINSSHOWTBARIMG.GetComponent<Image>().fillAmount = (float)now / need;
         SKINSSHOWTBAR.SetActive(true);
         if(now == 0 && need == 0)
         {
