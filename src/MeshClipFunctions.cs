@@ -17,7 +17,7 @@ internal class Line
     bool Approximately(float x, float y)
     {
         // For coordinates of ordinary size this holds only when the two floats are equal.
-        return Mathf.Abs(x - y) < 0.0000000001f;
+        return Mathf.Abs(x - y) < MeshClipFunctions.kEpsilon;
     }
 
     /// <summary>
@@ -145,7 +145,7 @@ internal class M_Plane
 
     bool Approximately(Vector3 x, Vector3 y)
     {
-        return Mathf.Abs(x.x - y.x) < 1e-10f && Mathf.Abs(x.y - y.y) < 1e-10f && Mathf.Abs(x.z - y.z) < 1e-10f;
+        return Mathf.Abs(x.x - y.x) < MeshClipFunctions.kEpsilon && Mathf.Abs(x.y - y.y) < MeshClipFunctions.kEpsilon && Mathf.Abs(x.z - y.z) < MeshClipFunctions.kEpsilon;
     }
 
     /// <summary>
@@ -241,7 +241,7 @@ public class MeshClipFunctions : MonoBehaviour
     /// </summary>
     private bool TrangleCheck(Vector3 x, Vector3 y, Vector3 z)
     {
-        float a, b, c, d, e, f;
+        float a, b, c, d;
         b = Mathf.Abs(Vector3.Distance(x, y));
         c = Mathf.Abs(Vector3.Distance(x, z));
         d = Mathf.Abs(Vector3.Distance(y, z));
@@ -300,7 +300,6 @@ public class MeshClipFunctions : MonoBehaviour
 
     void logOutPut()
     {
-        int i = logs.Count;
     }
 
     /// <summary>
@@ -456,10 +455,8 @@ public class MeshClipFunctions : MonoBehaviour
                     Vector2 _uvOn1 = _uvs[_uv1];
                     Vector2 _uvOn2 = _uvs[_uv2];
 
-                    float _k2 = _contactInfo.Ks[_cl2];
-
-                    float _uvx = (_uvOn2.x - _uvOn1.x) * _k2 + _uvOn1.x;
-                    float _uvy = (_uvOn2.y - _uvOn1.y) * _k2 + _uvOn1.y;
+                    float _uvx = (_uvOn2.x - _uvOn1.x) * k2 + _uvOn1.x;
+                    float _uvy = (_uvOn2.y - _uvOn1.y) * k2 + _uvOn1.y;
 
                     _uvs.Add(new Vector2(_uvx, _uvy));
 
@@ -491,7 +488,6 @@ public class MeshClipFunctions : MonoBehaviour
                 // Each branch rewrites the three indices in place into nine: one triangle at the
                 // lone corner and two filling the remaining quad. If the shared corner matches no
                 // index, the triangle stays whole.
-                int cc = _vertices.Count;
                 isAdd = false;
                 if (_commonIndex == i2)
                 {
@@ -645,7 +641,6 @@ public class MeshClipFunctions : MonoBehaviour
 
     private void OnCollisionEnter(Collision collision)
     {
-        int i = 9;
     }
 
     // Update is called once per frame
@@ -657,9 +652,6 @@ public class MeshClipFunctions : MonoBehaviour
         {
             Cut(_CutPlane);
             _CutPlane = null;
-        }
-        else
-        {
         }
     }
 
