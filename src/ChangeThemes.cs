@@ -30,8 +30,7 @@ public class ChangeThemes:MonoBehaviour {
       this.m_chooseThemeInstance = null;
       this.m_BackGroundBase.SetActive(false);
       GameObject go = null;
-      int tmpIndex = index;
-      tmpIndex = getLevelType(tmpIndex);
+      int tmpIndex = getLevelType(index);
 
       if (tmpIndex > 0 && tmpIndex < 5) {
          SingletonManager<mc>.Instance.isGlass = true;

@@ -50,7 +50,7 @@ public class PlayerInfoCollecte : MonoBehaviour
         if (info != null)
         {
             // Resuming only moves the reference point, so paused time is never counted.
-            info.preStartTime = (time);
+            info.preStartTime = time;
         }
     }
     // 发送端已保证结束和重启是配对的
